@@ -38,9 +38,6 @@ public static class Kitchen {
             } else if (words[0] == "press") {
                 Input.keysDown.Add(Enum.Parse<KeyCode>(words[1]));
                 Run(FRAME, 0, 0);
-            } else {
-                output.WriteLine("commands: wait S, move V H S, press KEY");
-                continue;
             }
             Vector3 at = player.gameObject.position;
             output.WriteLine($"{score.timeText.text} | score {score.scoreText.text} | player {at.x:0.00} {at.z:0.00} | stove1 {Show(stoves[0])} | stove2 {Show(stoves[1])}");

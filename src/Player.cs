@@ -33,6 +33,9 @@ public class Player : MonoBehaviour
     private void OnTriggerEnter(Collider other) {
         if (other.CompareTag("Stove")) {
             // Any object tagged "Stove" is expected to carry a Stove component.
+            if (myStove) {
+                myStove.SetHintVisible(false);
+            }
             myStove = other.GetComponent<Stove>();
             myStove.SetHintVisible(true);
         }

@@ -43,9 +43,9 @@ public class Score : MonoBehaviour {
 
     void RefreshText() {
         if (time > 0) {
-            float realSeconds = Mathf.Floor(time);
+            float realSeconds = Mathf.Floor(time % 60);
             // For example, time 42.375 shows as "0:42:37" (minutes, seconds, hundredths).
-            timeText.text = Mathf.Floor(time / TOTAL_TIME) + ":" + (realSeconds < 10 ? "0" : "") + realSeconds + ":" + Mathf.Floor((time % 1) * 100);
+            timeText.text = Mathf.Floor(time / TOTAL_TIME) + ":" + (realSeconds < 10 ? "0" : "") + realSeconds + ":" + Mathf.Floor((time % 1) * 100).ToString("00");
         } else {
             timeText.text = "Time is out! Press [R] to restart.";
         }
