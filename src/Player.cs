@@ -25,7 +25,7 @@ public class Player : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.E)) {
             // Only acts when standing inside a stove trigger.
             if (myStove) {
-                myStove.DoSomething();
+                myStove.Interact();
             }
         }
     }

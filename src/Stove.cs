@@ -59,7 +59,7 @@ public class Stove : MonoBehaviour {
         hint.SetActive(visible);
     }
 
-    public void DoSomething() {
+    public void Interact() {
         // Serving ignores the Switch animation check. Perfect food can always be taken.
         if (GetState() == State.PERFECT) {
             animator.SetTrigger("Jump");
